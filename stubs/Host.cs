@@ -43,12 +43,15 @@ namespace StandIn
         {
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            if (loading != null && loading.progress < 0.9f) loading.progress = Math.Min(loading.progress + 0.3f, 0.9f);
-            else if (loading != null)
+            if (loading != null)
             {
-                var done = loading;
-                LoadScene(done.sceneBuildIndex);
-                done.isDone = true;
+                var operation = loading;
+                if (operation.progress < 0.9f) operation.progress = Math.Min(operation.progress + 0.3f, 0.9f);
+                else
+                {
+                    LoadScene(operation.sceneBuildIndex);
+                    operation.isDone = true;
+                }
             }
             var live = Scripts.Where(s => s.gameObject.activeInHierarchy).ToList();
             foreach (var script in live.Where(s => !s.awoken))
