@@ -31,10 +31,6 @@ public static class Scenes
         foreach (var button in Menu.LevelsBtns) button.AddComponent<Button>();
         Menu.SettingsPanel.AddComponent<Animator>();
         Menu.GraphicsPanel.AddComponent<Animator>();
-        Menu.Guns[1].SetActive(false);
-        Menu.Guns[2].SetActive(false);
-        Menu.Lockimage.SetActive(false);
-        Menu.priceText.text = "0";
         HidePanels(null);
         Sliders = new Dictionary<string, Action<float>>
         {

@@ -55,10 +55,10 @@ public class GameScript : MonoBehaviour
         // has first written these values.
         bgMusic.volume = PlayerPrefs.GetFloat("BgMusicValue");
         AudioListener.volume = PlayerPrefs.GetFloat("AudioListner");
-        Timer.timer = true;
+        Timer.timer = false;
         BulletCounter = 15;
-        // Input stays off until the info panel's Ok button turns it on, so the player cannot move
-        // while reading the level brief.
+        // Input and the timer stay off until the info panel's Ok button turns them on, so the player
+        // cannot move or lose time while reading the level brief.
         Player.GetComponent<FPSInputControllerMobile>().enabled = false;
         PlayerPrefs.SetInt("PauseAdCallDB", 1);
         // Only indices 1 and 2 are written; for 0 or any other value GunIndex keeps whatever the
@@ -82,14 +82,11 @@ public class GameScript : MonoBehaviour
         EnemyToKill.text = string.Empty + EnemyCounter.ToString();
         DollarsText.text = PlayerPrefs.GetInt("Dollars").ToString();
         bulletText.text = string.Empty + BulletCounter.ToString();
-        // While run is true this re-applies a 2.5 boost and schedules another RunOff every frame,
-        // so several RunOff calls can be pending; the first to fire clears run and re-enables the
-        // button.
+        // While run is true this re-applies a 2.5 boost every frame, until the one RunOff that
+        // Boost scheduled clears run and re-enables the button.
         if (run == true)
         {
             FPSmotor.Boost(2.5f);
-
-            Invoke("RunOff", 3.5f);
         }
     }
     void RunOff()
@@ -235,6 +232,7 @@ public class GameScript : MonoBehaviour
         run = true;
         FPSmotor.Boost(1.7f);
         Bost.interactable = false;
+        Invoke("RunOff", 3.5f);
     }
 
     /// <summary>

@@ -198,6 +198,16 @@ public class MenuScript : MonoBehaviour
         CharacterPanel.SetActive(false);
         MainMenuPanel.SetActive(false);
         gunNumer = 0;
+        counter = 0;
+        // Whichever gun was shown when the store was left, it opens again at the first gun.
+        for (int i = 0; i < Guns.Length; i++)
+        {
+            Guns[i].SetActive(i == gunNumer);
+        }
+        priceText.text = "0";
+        Lockimage.SetActive(false);
+        selectGunBtn.interactable = true;
+        buyGunBtn.interactable = false;
         // The first gun is always marked as owned when the store opens.
         PlayerPrefs.SetInt(Guns[gunNumer].name, 1);
     }
@@ -367,6 +377,7 @@ public class MenuScript : MonoBehaviour
                 print("Add lock image There and set it true");
                 selectGunBtn.interactable = false;
                 buyGunBtn.interactable = true;
+                buyGunBtn.transform.gameObject.SetActive(true);
                 Lockimage.SetActive(true);
             }
             else
@@ -415,6 +426,7 @@ public class MenuScript : MonoBehaviour
                 print("Add lock image There and set it true");
                 selectGunBtn.interactable = false;
                 buyGunBtn.interactable = true;
+                buyGunBtn.transform.gameObject.SetActive(true);
                 Lockimage.SetActive(true);
             }
             else

@@ -36,6 +36,7 @@ public class GameTests : Play
         StartLevel(0);
         Hold(1);
         Assert.Equal(0f, Walk(1));
+        Assert.Equal(40f, Game.timeClass.totalTime);
         Game.Ok();
         Assert.False(Game.InfoPanel.activeInHierarchy);
         Assert.True(Game.GameplayScreenPanel.activeInHierarchy);
@@ -51,6 +52,7 @@ public class GameTests : Play
     public void HudShowsEnemiesBulletsDollarsAndTime()
     {
         StartLevel(1);
+        Game.Ok();
         GameScript.EnemyCounter = 1;
         Wait(1);
         Assert.Equal("1", Game.EnemyToKill.text);
@@ -71,6 +73,9 @@ public class GameTests : Play
         Wait(2.6f);
         Assert.True(Game.Bost.interactable);
         Assert.InRange(Walk(1), 5.9f, 6.3f);
+        Game.Boost();
+        Wait(1);
+        Assert.False(Game.Bost.interactable);
     }
 
     [Fact]

@@ -76,6 +76,16 @@ public class MenuTests : Play
         Assert.False(Menu.Guns[1].activeInHierarchy);
         Assert.False(Menu.Lockimage.activeInHierarchy);
         Assert.True(Menu.selectGunBtn.interactable);
+        Menu.RightBtn();
+        Menu.GenericBackFunction();
+        Menu.Play();
+        Assert.Equal("0", Menu.priceText.text);
+        Assert.True(Menu.Guns[0].activeInHierarchy);
+        Assert.False(Menu.Guns[1].activeInHierarchy);
+        Assert.False(Menu.Lockimage.activeInHierarchy);
+        Assert.True(Menu.selectGunBtn.interactable);
+        Menu.RightBtn();
+        Assert.Equal("500", Menu.priceText.text);
     }
 
     [Fact]
@@ -110,6 +120,9 @@ public class MenuTests : Play
         Menu.RightBtn();
         Assert.False(Menu.Lockimage.activeInHierarchy);
         Assert.True(Menu.selectGunBtn.interactable);
+        Menu.RightBtn();
+        Assert.True(Menu.buyGunBtn.gameObject.activeInHierarchy);
+        Menu.Left();
         Menu.SelectGun();
         Menu.LevelFunction(0);
         Wait(0.2f);
