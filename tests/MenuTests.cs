@@ -50,6 +50,15 @@ public class MenuTests : Play
         Assert.False(Menu.splashPanel.activeInHierarchy);
     }
 
+    static void ShowsTheFreeFirstGun()
+    {
+        Assert.Equal("0", Menu.priceText.text);
+        Assert.True(Menu.Guns[0].activeInHierarchy);
+        Assert.False(Menu.Guns[1].activeInHierarchy);
+        Assert.False(Menu.Lockimage.activeInHierarchy);
+        Assert.True(Menu.selectGunBtn.interactable);
+    }
+
     [Fact]
     public void StoreStepsThroughPricesAndLocksByOwnershipStoppingAtBothEnds()
     {
@@ -71,19 +80,11 @@ public class MenuTests : Play
         Assert.Equal("500", Menu.priceText.text);
         Menu.Left();
         Menu.Left();
-        Assert.Equal("0", Menu.priceText.text);
-        Assert.True(Menu.Guns[0].activeInHierarchy);
-        Assert.False(Menu.Guns[1].activeInHierarchy);
-        Assert.False(Menu.Lockimage.activeInHierarchy);
-        Assert.True(Menu.selectGunBtn.interactable);
+        ShowsTheFreeFirstGun();
         Menu.RightBtn();
         Menu.GenericBackFunction();
         Menu.Play();
-        Assert.Equal("0", Menu.priceText.text);
-        Assert.True(Menu.Guns[0].activeInHierarchy);
-        Assert.False(Menu.Guns[1].activeInHierarchy);
-        Assert.False(Menu.Lockimage.activeInHierarchy);
-        Assert.True(Menu.selectGunBtn.interactable);
+        ShowsTheFreeFirstGun();
         Menu.RightBtn();
         Assert.Equal("500", Menu.priceText.text);
     }
