@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,7 +34,7 @@ public class LevelLoader : MonoBehaviour
             Debug.Log(operation.progress);
             // Unity reports loading progress only up to 0.9 before activation, so dividing by 0.9
             // maps that range to 0..1; for example 0.45 shows as 50%.
-            Single progress = Mathf.Clamp01(operation.progress / 0.9f);
+            float progress = Mathf.Clamp01(operation.progress / 0.9f);
             loading.value = progress;
             percentage.text = ((int)(loading.value * 100)).ToString() + "%";
             yield return null;
