@@ -79,9 +79,9 @@ public class GameScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        EnemyToKill.text = string.Empty + EnemyCounter.ToString();
+        EnemyToKill.text = EnemyCounter.ToString();
         DollarsText.text = PlayerPrefs.GetInt("Dollars").ToString();
-        bulletText.text = string.Empty + BulletCounter.ToString();
+        bulletText.text = BulletCounter.ToString();
         // While run is true this re-applies a 2.5 boost every frame, until the one RunOff that
         // Boost scheduled clears run and re-enables the button.
         if (run == true)

@@ -131,7 +131,7 @@ public class MenuScript : MonoBehaviour
         playClickSound();
         // The price comes from the displayed text; if parsing fails price becomes 0 and the gun is
         // given for free.
-        int.TryParse((priceText.text).ToString(), out price);
+        int.TryParse(priceText.text, out price);
         print(price);
         if (price > PlayerPrefs.GetInt("Dollars"))
         {
@@ -391,17 +391,17 @@ public class MenuScript : MonoBehaviour
             if (counter == 0)
             {
                 print("Set Price");
-                priceText.text = "0".ToString();
+                priceText.text = "0";
             }
             else if (counter == 1)
             {
                 print("Set Price");
-                priceText.text = "500".ToString();
+                priceText.text = "500";
             }
             else if (counter == 2)
             {
                 print("Set Price");
-                priceText.text = "1500".ToString();
+                priceText.text = "1500";
             }
             else
             {
@@ -447,17 +447,17 @@ public class MenuScript : MonoBehaviour
             if (counter == 0)
             {
                 print("Set Price");
-                priceText.text = "0".ToString();
+                priceText.text = "0";
             }
             else if (counter == 1)
             {
                 print("Set Price");
-                priceText.text = "500".ToString();
+                priceText.text = "500";
             }
             else if (counter == 2)
             {
                 print("Set Price");
-                priceText.text = "1500".ToString();
+                priceText.text = "1500";
             }
             else
             {
