@@ -365,12 +365,11 @@ public class MenuScript : MonoBehaviour
         if (gunNumer < Guns.Length-1)
         {
             counter++;
-            // Increments gunNumer and copies the new value, so temp - 1 is the gun being hidden.
-            int temp = gunNumer += 1;
-            print("temp " + temp);
+            gunNumer++;
+            print("gunNumer " + gunNumer);
           
-                Guns[temp - 1].SetActive(false);
-                Guns[temp].SetActive(true);
+                Guns[gunNumer - 1].SetActive(false);
+                Guns[gunNumer].SetActive(true);
 
             if (PlayerPrefs.GetInt(Guns[gunNumer].name) == 0)
             {
@@ -416,10 +415,10 @@ public class MenuScript : MonoBehaviour
         if (gunNumer >0)
         {
             counter--;
-            int temp = gunNumer -= 1;
+            gunNumer--;
            
-                Guns[temp + 1].SetActive(false);
-                Guns[temp].SetActive(true);
+                Guns[gunNumer + 1].SetActive(false);
+                Guns[gunNumer].SetActive(true);
 
             if (PlayerPrefs.GetInt(Guns[gunNumer].name) == 0)
             {
